@@ -28,91 +28,6 @@ namespace Infragistics.WebUI.WebDataInput
 	using Style = Infragistics.WebUI.Shared.Style;
 	using ClientScript = Infragistics.WebUI.Shared.Util.ClientScript;
 
-	#region Enumerations
-
-	/// <summary>
-	/// Specifies how the TEXTEDIT should act when a user tab or clicks on the control.
-	/// </summary>
-    public enum SelectionOnFocus
-	{		
-		/// <summary>
-		/// IF any text isSelected it will be unselected and the user position will be maintained.
-		/// </summary>
-		NoSelection,
-		/// <summary>
-		/// All text in the control will become Selected.
-		/// </summary>
-		SelectAll,
-		/// <summary>
-		/// Caret will be placed at begining of the Text. The definition of the begining 
-		/// of the text, depends on the control being left-to-right (LTR) or right-to-left (RTL).
-		/// </summary>
-		CaretToBeginning,
-		/// <summary>
-		/// Caret will be placed at the end of the Text. 
-		/// The definition of the end of the text, depends on the control being LTR or RTL.
-		/// </summary>
-		CaretToEnd
-	}
-
-	/// <summary>
-	/// Specifies a particular version of style other than the default.
-	/// </summary>
-    public enum StylePreset
-	{
-		/// <summary>
-		/// Used when modifications to the control have been made in the 
-		/// Style Properties that would display the line of text incorrectly
-		/// if it was switched to one of the preset schemes below.
-		/// </summary>
-		CustomStyle,		
-		/// <summary>
-		/// No Change - default no style. 
-		/// </summary>
-		NoChange,
-		/// <summary>
-		/// Apply a full and complete border around the content.
-		/// </summary>
-		BorderRectangle,
-		/// <summary>
-		/// Apply a full and complete border around the content.
-		/// </summary>
-		BorderRectangleWithHotTracking, 
-		/// <summary>
-		/// use the "senary-de" style preset HotTracking border set
-		/// substituting in the logo blue when hottracking.
-		/// </summary>
-		BorderRectangleIGHotTracking,
-		/// <summary>
-		/// use the "senary" style preset border set.
-		/// </summary>
-		BorderRectangleIGStyle,
-		/// <summary>
-		/// Style when browser does not support sunken border
-		/// </summary>
-		BorderRectangleInset
-	}
-
-	/// <summary>
-	/// Specifies the browser to which to render WebTextEdit control.
-	/// </summary>
-    public enum BrowserTarget
-	{
-		/// <summary>
-		/// The target browser is determined automatically.
-		/// </summary>
-		Auto	= 0,
-		/// <summary>
-		/// The customer can specify the target browser. UpLevel will render content for Microsoft Internet Explorer 4.0 or later and some other up-level browsers.			
-		/// </summary>
-		UpLevel	= 1,
-		/// <summary>
-		/// The customer can specify the target browser. All other browsers will render down-level content.			
-		/// </summary>
-		DownLevel = 2
-	}
-	#endregion Enumerations
-
 	/// <summary>
 	/// Server side control used for validation, formatting, and data binding editable fields. 
 	/// </summary>
@@ -777,7 +692,7 @@ namespace Infragistics.WebUI.WebDataInput
 			if (clientSideEvents != null)
 			{
 				clientSideEvents.Reset();
-				Style.UpdateDesigner(this, "ClientSideEvents");
+				Shared.Style.UpdateDesigner(this, "ClientSideEvents");
 			}
 		}
 
@@ -810,7 +725,7 @@ namespace Infragistics.WebUI.WebDataInput
 			if (buttonsAppearance != null)
 			{
 				buttonsAppearance.Reset();
-				Style.UpdateDesigner(this, "ButtonsAppearance");
+				Shared.Style.UpdateDesigner(this, "ButtonsAppearance");
 			}
 		}
 
@@ -845,7 +760,7 @@ namespace Infragistics.WebUI.WebDataInput
 			if (spinButtons != null)
 			{
 				spinButtons.Reset();
-				Style.UpdateDesigner(this, "SpinButtons");
+				Shared.Style.UpdateDesigner(this, "SpinButtons");
 			}
 		}
 
@@ -1021,7 +936,7 @@ namespace Infragistics.WebUI.WebDataInput
 		
 		internal void UpdateDesigner(String propName)
 		{
-			Style.UpdateDesigner(this, propName);
+			Shared.Style.UpdateDesigner(this, propName);
 		}	
 
 		private Style CreateStyle(String propName)
@@ -1875,8 +1790,8 @@ namespace Infragistics.WebUI.WebDataInput
 				// run time, because it needs the client browser.
 				if (_hasButtons == 0 || IsDesign)
 				{
-					_hasButtons = ButtonsAppearance.CustomButtonDisplay != CustomButtonDisplay.None ||
-						SpinButtons.Display != ShowDisplay.None ? 1 : -1;
+					_hasButtons = ButtonsAppearance.CustomButtonDisplay != ButtonDisplay.None ||
+						SpinButtons.Display != ButtonDisplay.None ? 1 : -1;
 					if (!IsDesign)
 						isBad = Client.IsMac || (!Client.IsIE && !Client.IsNetscape);
 				}

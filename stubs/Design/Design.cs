@@ -1,0 +1,67 @@
+// Stand-in for the maker's shared library, which cannot be had here: the design-time editor and
+// the two attributes that the controls use.
+using System;
+using System.ComponentModel;
+using System.Drawing.Design;
+using System.Windows.Forms;
+
+namespace Infragistics.WebUI.Design
+{
+	/// <summary>
+	/// Lets the user pick a file in a dialog and returns its path; cancelling keeps the value.
+	/// </summary>
+	public class FilePathUIEditor : UITypeEditor
+	{
+		public override UITypeEditorEditStyle GetEditStyle(ITypeDescriptorContext context)
+		{
+			return UITypeEditorEditStyle.Modal;
+		}
+
+		public override object EditValue(ITypeDescriptorContext context, IServiceProvider provider, object value)
+		{
+			using (OpenFileDialog dialog = new OpenFileDialog())
+			{
+				dialog.FileName = value as string ?? string.Empty;
+				return dialog.ShowDialog() == DialogResult.OK ? dialog.FileName : value;
+			}
+		}
+	}
+
+	/// <summary>
+	/// Names the XML namespace that editors offer IntelliSense for in a control's markup.
+	/// </summary>
+	[AttributeUsage(AttributeTargets.Class)]
+	public sealed class IntellisenseTargetNamespaceAttribute : Attribute
+	{
+		private readonly string xmlNamespace;
+
+		public IntellisenseTargetNamespaceAttribute(string xmlNamespace)
+		{
+			this.xmlNamespace = xmlNamespace;
+		}
+
+		public string XmlNamespace
+		{
+			get { return xmlNamespace; }
+		}
+	}
+
+	/// <summary>
+	/// Lists the arguments that a client-side event handler receives.
+	/// </summary>
+	[AttributeUsage(AttributeTargets.Property)]
+	public sealed class ClientSideEventArgumentsAttribute : Attribute
+	{
+		private readonly string argumentList;
+
+		public ClientSideEventArgumentsAttribute(string argumentList)
+		{
+			this.argumentList = argumentList;
+		}
+
+		public string ArgumentList
+		{
+			get { return argumentList; }
+		}
+	}
+}
