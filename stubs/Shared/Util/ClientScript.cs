@@ -17,7 +17,7 @@ namespace Infragistics.WebUI.Shared.Util
 		/// <summary>
 		/// The appSettings key of web.config that names the image folder of the application.
 		/// </summary>
-		public const string ImageDirectoryKey = "ImageDirectory";
+		private const string ImageDirectoryKey = "ImageDirectory";
 
 		/// <summary>
 		/// True when the output is discarded, so nothing needs rendering.
