@@ -27,14 +27,15 @@ namespace Infragistics.WebUI.WebDataInput
 		{
 			id = owner.ClientID;
 			bool enabled = owner.Enabled0;
-			bool roundedTable = owner.IsRoundedTable();
-			string image = owner.GetRoundedImage();
 
 			// The normal look, with the browser's default preset filled in where nothing is set.
+			// The preset may choose the rounded corners, so they are read after it.
 			Shared.Style normal = new Shared.Style(false);
 			normal.CopyFrom(owner.Appearance.Style);
 			if (owner.UseBrowserDefaults)
 				owner.DoPreset(normal);
+			bool roundedTable = owner.IsRoundedTable();
+			string image = owner.GetRoundedImage();
 
 			StringBuilder css = new StringBuilder("\r\n<style type=\"text/css\">");
 			Rule(css, "", normal, owner.Appearance, roundedTable, image);
@@ -51,6 +52,8 @@ namespace Infragistics.WebUI.WebDataInput
 
 			iw("<table id=\"" + id + "\" cellspacing=\"0\" cellpadding=\"0\" tabindex=\"" + owner.TabIndex.ToString(CultureInfo.InvariantCulture) + "\"");
 			string style = owner.ControlStyle.GetStyleAttributes(owner).Value;
+			if (image != null)
+				style = "max-width:" + owner.GetRoundedWidthHeight(true, true) + "px;max-height:" + owner.GetRoundedWidthHeight(false, true) + "px;" + style;
 			w(" style=\"" + (enabled ? "cursor:pointer;" : "") + style + "\"");
 			if (owner.CssClass.Length > 0)
 				w(" class=\"" + owner.CssClass + "\"");
