@@ -39,9 +39,10 @@ namespace Infragistics.WebUI.WebDataInput
 
 			StringBuilder css = new StringBuilder("\r\n<style type=\"text/css\">");
 			Rule(css, "", normal, owner.Appearance, roundedTable, image);
-			// The other states take their rounding images from the set, by the state's number.
+			// GetRoundedImage already gives a disabled button its disabled image; the other states
+			// take their rounding images from the set, by the state's number.
 			if (!enabled)
-				Rule(css, "", owner.DisabledAppearance.Style, owner.DisabledAppearance, roundedTable, image == null ? null : owner.GetRoundedImageAt(4));
+				Rule(css, "", owner.DisabledAppearance.Style, owner.DisabledAppearance, roundedTable, null);
 			else
 			{
 				Rule(css, ":hover", owner.HoverAppearance.Style, owner.HoverAppearance, roundedTable, image == null ? null : owner.GetRoundedImageAt(1));
