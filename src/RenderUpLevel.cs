@@ -427,7 +427,7 @@ namespace Infragistics.WebUI.WebDataInput
 				else 
 				{			
 					if ((buttonStyles & 0x4) != 0)
-						str.Append(owner.htmlID).Append(CssDisabled);
+						str.Append(owner.htmlID).Append(3);
 					if ((val = owner.ButtonsAppearance.ButtonDisabledStyle.CssClass).Length > 0) 
 					{
 						if ((buttonStyles & 0x4) == 0) 
@@ -1638,7 +1638,7 @@ namespace Infragistics.WebUI.WebDataInput
 			return str.ToString();
 		}
 
-		private void WriteRect0(StringBuilder str, Shared.Rectangle r, string name) 
+		internal static void WriteRect0(StringBuilder str, Shared.Rectangle r, string name) 
 		{
 			if (r.IsEmpty()) 
 				return;
@@ -1652,7 +1652,7 @@ namespace Infragistics.WebUI.WebDataInput
 			u = r.Bottom;
 			str.Append(u.IsEmpty ? "0" : u.ToString(CultureInfo.InvariantCulture)).Append(" ");
 			u = r.Left;
-			str.Append(u.IsEmpty ? "0" : u.ToString(CultureInfo.InvariantCulture));
+			str.Append(u.IsEmpty ? "0" : u.ToString(CultureInfo.InvariantCulture)).Append(';');
 		}
 
 		private void RenderStyleAttributes(StringBuilder str) 
