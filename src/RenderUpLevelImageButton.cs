@@ -56,17 +56,18 @@ namespace Infragistics.WebUI.WebDataInput
 			if (image != null)
 				style = "max-width:" + owner.GetRoundedWidthHeight(true, true) + "px;max-height:" + owner.GetRoundedWidthHeight(false, true) + "px;" + style;
 			w(" style=\"" + (enabled ? "cursor:pointer;" : "") + style + "\"");
-			if (owner.CssClass.Length > 0)
-				w(" class=\"" + owner.CssClass + "\"");
+			string cssClass = (owner.CssClass + " " + (enabled ? owner.Appearance : owner.DisabledAppearance).Style.CssClass).Trim();
+			if (cssClass.Length > 0)
+				w(" class=\"" + cssClass + "\"");
 			if (owner.ToolTip.Length > 0)
 				w(" title=\"" + HttpUtility.HtmlAttributeEncode(owner.ToolTip) + "\"");
 			if (owner.AccessKey.Length > 0)
 				w(" accesskey=\"" + owner.AccessKey + "\"");
 			if (enabled && owner.Page != null)
 			{
-				w(" onclick=\"" + PostBack(ButtonPostBackAction.MouseClick) + "\"");
-				w(" onkeydown=\"if(event.keyCode==13){" + PostBack(ButtonPostBackAction.EnterKey) +
-					";return false;}if(event.keyCode==32){" + PostBack(ButtonPostBackAction.SpaceKey) + ";return false;}\"");
+				w(" onclick=\"" + HttpUtility.HtmlAttributeEncode(PostBack(ButtonPostBackAction.MouseClick)) + "\"");
+				w(" onkeydown=\"" + HttpUtility.HtmlAttributeEncode("if(event.keyCode==13){" + PostBack(ButtonPostBackAction.EnterKey) +
+					";return false;}if(event.keyCode==32){" + PostBack(ButtonPostBackAction.SpaceKey) + ";return false;}") + "\"");
 			}
 			owner.Attributes.Render(o);
 			wl(">");
@@ -119,9 +120,10 @@ namespace Infragistics.WebUI.WebDataInput
 		}
 
 		/// <summary>
-		/// Writes the CSS of one state: the style on the table, the inner border and content shift
-		/// on the content cell, the border colour on the edge cells of a rounded table, and the
-		/// rounding image on the cells of an image button.
+		/// Writes the CSS of one state: the style on the table, with its padding, cursor and
+		/// background image, the inner border and content shift on the content cell, the border
+		/// colour on the edge cells of a rounded table, and the rounding image on the cells of an
+		/// image button.
 		/// </summary>
 		private void Rule(StringBuilder css, string state, Shared.Style style, ButtonAppearance appearance, bool roundedTable, string image)
 		{
@@ -133,6 +135,11 @@ namespace Infragistics.WebUI.WebDataInput
 			if (!roundedTable && image == null)
 				WriteBorder(str, style, null, true);
 			WriteFont(str, style.Font);
+			RenderUpLevel.WriteRect0(str, style.Padding, "padding:");
+			if (style.Cursor != Cursors.NotSet)
+				str.Append("cursor:").Append(!owner.Client.IsIE && style.Cursor == Cursors.Hand ? "pointer" : style.Cursor.ToString()).Append(';');
+			if (style.BackgroundImage.Length > 3)
+				str.Append("background-image:url(").Append(owner.ImagePath(style.BackgroundImage)).Append(");");
 			if (style.CustomRules != null)
 				str.Append(style.CustomRules).Append(';');
 			css.Append("\r\n#").Append(id).Append(state).Append('{').Append(str).Append('}');

@@ -100,7 +100,7 @@ namespace Infragistics.WebUI.WebControls.Buttons
 		/// <summary>
 		/// The browser of the current request.
 		/// </summary>
-		protected ClientMachine Client
+		public ClientMachine Client
 		{
 			get
 			{
@@ -249,7 +249,8 @@ namespace Infragistics.WebUI.WebControls.Buttons
 		}
 
 		/// <summary>
-		/// Renders the button as a submit input that shows its Text.
+		/// Renders the button as a submit input that shows its Text in the look of its normal or,
+		/// when disabled, its disabled appearance.
 		/// </summary>
 		private sealed class SubmitRenderer : RendererBase
 		{
@@ -263,13 +264,23 @@ namespace Infragistics.WebUI.WebControls.Buttons
 			public override void VisitObjects(HtmlTextWriter o)
 			{
 				w("<input type=\"submit\" name=\"" + owner.UniqueID + "\" id=\"" + owner.ClientID + "\" value=\"" + HttpUtility.HtmlAttributeEncode(owner.Text) + "\"");
-				string css = owner.ControlStyle.GetStyleAttributes(owner).Value;
-				if (!string.IsNullOrEmpty(css))
+				bool enabled = owner.Enabled0;
+				Style look = (enabled ? owner.Appearance : owner.DisabledAppearance).Style;
+				string css = owner.ControlStyle.GetStyleAttributes(owner).Value + look.GetStyleAttributes(owner).Value;
+				if (css.Length > 0)
 					w(" style=\"" + css + "\"");
-				if (owner.CssClass.Length > 0)
-					w(" class=\"" + owner.CssClass + "\"");
-				if (!owner.Enabled0)
+				string cssClass = (owner.CssClass + " " + look.CssClass).Trim();
+				if (cssClass.Length > 0)
+					w(" class=\"" + cssClass + "\"");
+				if (owner.ToolTip.Length > 0)
+					w(" title=\"" + HttpUtility.HtmlAttributeEncode(owner.ToolTip) + "\"");
+				if (owner.AccessKey.Length > 0)
+					w(" accesskey=\"" + owner.AccessKey + "\"");
+				if (owner.TabIndex != 0)
+					w(" tabindex=\"" + owner.TabIndex.ToString(CultureInfo.InvariantCulture) + "\"");
+				if (!enabled)
 					w(" disabled=\"disabled\"");
+				owner.Attributes.Render(o);
 				wl(" />");
 			}
 		}
