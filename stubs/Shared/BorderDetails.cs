@@ -13,40 +13,40 @@ namespace Infragistics.WebUI.Shared
 	[TypeConverter(typeof(ExpandableObjectConverter))]
 	public class BorderDetails : ViewStateObject
 	{
-		[NotifyParentProperty(true), TypeConverter(typeof(WebColorConverter))]
+		[NotifyParentProperty(true), DefaultValue(typeof(Color), ""), TypeConverter(typeof(WebColorConverter))]
 		public Color ColorLeft { get { return Get<Color>("ColorLeft"); } set { Set("ColorLeft", value); } }
 
-		[NotifyParentProperty(true), TypeConverter(typeof(WebColorConverter))]
+		[NotifyParentProperty(true), DefaultValue(typeof(Color), ""), TypeConverter(typeof(WebColorConverter))]
 		public Color ColorRight { get { return Get<Color>("ColorRight"); } set { Set("ColorRight", value); } }
 
-		[NotifyParentProperty(true), TypeConverter(typeof(WebColorConverter))]
+		[NotifyParentProperty(true), DefaultValue(typeof(Color), ""), TypeConverter(typeof(WebColorConverter))]
 		public Color ColorTop { get { return Get<Color>("ColorTop"); } set { Set("ColorTop", value); } }
 
-		[NotifyParentProperty(true), TypeConverter(typeof(WebColorConverter))]
+		[NotifyParentProperty(true), DefaultValue(typeof(Color), ""), TypeConverter(typeof(WebColorConverter))]
 		public Color ColorBottom { get { return Get<Color>("ColorBottom"); } set { Set("ColorBottom", value); } }
 
-		[NotifyParentProperty(true)]
+		[NotifyParentProperty(true), DefaultValue(typeof(Unit), "")]
 		public Unit WidthLeft { get { return Get<Unit>("WidthLeft"); } set { Set("WidthLeft", value); } }
 
-		[NotifyParentProperty(true)]
+		[NotifyParentProperty(true), DefaultValue(typeof(Unit), "")]
 		public Unit WidthRight { get { return Get<Unit>("WidthRight"); } set { Set("WidthRight", value); } }
 
-		[NotifyParentProperty(true)]
+		[NotifyParentProperty(true), DefaultValue(typeof(Unit), "")]
 		public Unit WidthTop { get { return Get<Unit>("WidthTop"); } set { Set("WidthTop", value); } }
 
-		[NotifyParentProperty(true)]
+		[NotifyParentProperty(true), DefaultValue(typeof(Unit), "")]
 		public Unit WidthBottom { get { return Get<Unit>("WidthBottom"); } set { Set("WidthBottom", value); } }
 
-		[NotifyParentProperty(true)]
+		[NotifyParentProperty(true), DefaultValue(BorderStyle.NotSet)]
 		public BorderStyle StyleLeft { get { return Get<BorderStyle>("StyleLeft"); } set { Set("StyleLeft", value); } }
 
-		[NotifyParentProperty(true)]
+		[NotifyParentProperty(true), DefaultValue(BorderStyle.NotSet)]
 		public BorderStyle StyleRight { get { return Get<BorderStyle>("StyleRight"); } set { Set("StyleRight", value); } }
 
-		[NotifyParentProperty(true)]
+		[NotifyParentProperty(true), DefaultValue(BorderStyle.NotSet)]
 		public BorderStyle StyleTop { get { return Get<BorderStyle>("StyleTop"); } set { Set("StyleTop", value); } }
 
-		[NotifyParentProperty(true)]
+		[NotifyParentProperty(true), DefaultValue(BorderStyle.NotSet)]
 		public BorderStyle StyleBottom { get { return Get<BorderStyle>("StyleBottom"); } set { Set("StyleBottom", value); } }
 
 		public void CopyFrom(BorderDetails source)
@@ -61,16 +61,16 @@ namespace Infragistics.WebUI.Shared
 	[TypeConverter(typeof(ExpandableObjectConverter))]
 	public class Rectangle : ViewStateObject
 	{
-		[NotifyParentProperty(true)]
+		[NotifyParentProperty(true), DefaultValue(typeof(Unit), "")]
 		public Unit Top { get { return Get<Unit>("Top"); } set { Set("Top", value); } }
 
-		[NotifyParentProperty(true)]
+		[NotifyParentProperty(true), DefaultValue(typeof(Unit), "")]
 		public Unit Right { get { return Get<Unit>("Right"); } set { Set("Right", value); } }
 
-		[NotifyParentProperty(true)]
+		[NotifyParentProperty(true), DefaultValue(typeof(Unit), "")]
 		public Unit Bottom { get { return Get<Unit>("Bottom"); } set { Set("Bottom", value); } }
 
-		[NotifyParentProperty(true)]
+		[NotifyParentProperty(true), DefaultValue(typeof(Unit), "")]
 		public Unit Left { get { return Get<Unit>("Left"); } set { Set("Left", value); } }
 
 		public void Copy(Rectangle source)

@@ -19,9 +19,15 @@ namespace Infragistics.WebUI.Shared
 			return o is T ? (T)o : default(T);
 		}
 
-		protected void Set(string key, object value)
+		/// <summary>
+		/// Keeps value under key; a default value (empty colour or unit, NotSet) removes the key.
+		/// </summary>
+		protected void Set<T>(string key, T value)
 		{
-			bag[key] = value;
+			if (Equals(value, default(T)))
+				bag.Remove(key);
+			else
+				bag[key] = value;
 		}
 
 		/// <summary>

@@ -1,18 +1,9 @@
 // Stand-in for the maker's shared library, which cannot be had here: saves a control's settings
 // as an XML preset and loads them back.
+using System;
 using System.ComponentModel;
 using System.IO;
 using System.Xml;
-
-namespace Infragistics.WebUI.Util
-{
-	/// <summary>
-	/// Holds the place of the utility namespace, which the controls import.
-	/// </summary>
-	internal static class NamespaceAnchor
-	{
-	}
-}
 
 namespace Infragistics.WebUI.Util.Serialization
 {
@@ -22,8 +13,8 @@ namespace Infragistics.WebUI.Util.Serialization
 	public interface ISupportPresetSerialization
 	{
 		/// <summary>
-		/// Names the properties a preset holds, one element each; null means every persistable
-		/// property.
+		/// Names the properties a preset holds, one element each, in an Appearance and a Behavior
+		/// section; null means every persistable property.
 		/// </summary>
 		XmlDocument FilterDocument { get; }
 	}
@@ -40,8 +31,10 @@ namespace Infragistics.WebUI.Util.Serialization
 
 	/// <summary>
 	/// Writes a control's persistable properties (public, read/write, browsable, not hidden from
-	/// serialization and not at their default) to a Preset element with its name, description, type and control type, and reads
-	/// them back.
+	/// serialization and not at their default) that the control's filter lists for the preset
+	/// type to a Preset element with its name, description, type and control type, and reads them
+	/// back. The properties of an expandable object, such as a font or a style, go under dotted
+	/// names.
 	/// </summary>
 	public static class Serializer
 	{
@@ -85,17 +78,29 @@ namespace Infragistics.WebUI.Util.Serialization
 			writer.WriteAttributeString("Description", description);
 			writer.WriteAttributeString("Type", type.ToString());
 			writer.WriteAttributeString("Control", control.GetType().FullName);
-			foreach (PropertyDescriptor property in Persistable(control))
-			{
-				if (!property.ShouldSerializeValue(control))
-					continue;
-				writer.WriteStartElement("Property");
-				writer.WriteAttributeString("Name", property.Name);
-				writer.WriteAttributeString("Value", property.Converter.ConvertToInvariantString(property.GetValue(control)));
-				writer.WriteEndElement();
-			}
+			SaveProperties(writer, control, Persistable(control, Filter(control, type)), "");
 			writer.WriteEndElement();
 			writer.Flush();
+		}
+
+		private static void SaveProperties(XmlTextWriter writer, object component, PropertyDescriptorCollection properties, string prefix)
+		{
+			foreach (PropertyDescriptor property in properties)
+			{
+				object value = property.GetValue(component);
+				if (IsExpandable(property))
+				{
+					if (value != null)
+						SaveProperties(writer, value, Persistable(value, null), prefix + property.Name + ".");
+				}
+				else if (property.ShouldSerializeValue(component))
+				{
+					writer.WriteStartElement("Property");
+					writer.WriteAttributeString("Name", prefix + property.Name);
+					writer.WriteAttributeString("Value", property.Converter.ConvertToInvariantString(value));
+					writer.WriteEndElement();
+				}
+			}
 		}
 
 		private static void Load(ISupportPresetSerialization control, XmlTextReader reader, bool reset)
@@ -104,31 +109,71 @@ namespace Infragistics.WebUI.Util.Serialization
 			reader.XmlResolver = null;
 			XmlDocument preset = new XmlDocument();
 			preset.Load(reader);
-			PropertyDescriptorCollection properties = Persistable(control);
+			PresetType type = PresetType.All;
+			if (preset.DocumentElement != null && Enum.IsDefined(typeof(PresetType), preset.DocumentElement.GetAttribute("Type")))
+				type = (PresetType)Enum.Parse(typeof(PresetType), preset.DocumentElement.GetAttribute("Type"));
 			if (reset)
-			{
-				foreach (PropertyDescriptor property in properties)
-				{
-					if (property.CanResetValue(control))
-						property.ResetValue(control);
-				}
-			}
+				ResetProperties(control, Persistable(control, Filter(control, type)));
+			PropertyDescriptorCollection properties = Persistable(control, Filter(control, PresetType.All));
 			foreach (XmlElement element in preset.SelectNodes("/Preset/Property"))
 			{
-				PropertyDescriptor property = properties[element.GetAttribute("Name")];
-				if (property != null)
-					property.SetValue(control, property.Converter.ConvertFromInvariantString(element.GetAttribute("Value")));
+				// Each name before the last dot leads to the expandable object that holds the
+				// property.
+				object component = control;
+				string[] path = element.GetAttribute("Name").Split('.');
+				PropertyDescriptor property = properties[path[0]];
+				for (int i = 1; i < path.Length && property != null; i++)
+				{
+					component = IsExpandable(property) ? property.GetValue(component) : null;
+					property = component == null ? null : Persistable(component, null)[path[i]];
+				}
+				if (property != null && !IsExpandable(property))
+					property.SetValue(component, property.Converter.ConvertFromInvariantString(element.GetAttribute("Value")));
 			}
 		}
 
-		private static PropertyDescriptorCollection Persistable(ISupportPresetSerialization control)
+		private static void ResetProperties(object component, PropertyDescriptorCollection properties)
+		{
+			foreach (PropertyDescriptor property in properties)
+			{
+				if (IsExpandable(property))
+				{
+					object value = property.GetValue(component);
+					if (value != null)
+						ResetProperties(value, Persistable(value, null));
+				}
+				else if (property.CanResetValue(component))
+					property.ResetValue(component);
+			}
+		}
+
+		/// <summary>
+		/// The part of the control's filter document that lists the properties of the preset type;
+		/// null when the control has no filter.
+		/// </summary>
+		private static XmlElement Filter(ISupportPresetSerialization control, PresetType type)
 		{
 			XmlDocument filter = control.FilterDocument;
+			if (filter == null || filter.DocumentElement == null)
+				return null;
+			return type == PresetType.All ? filter.DocumentElement : filter.DocumentElement[type.ToString()] ?? filter.CreateElement(type.ToString());
+		}
+
+		/// <summary>
+		/// A read-only property whose value is an object with properties of its own.
+		/// </summary>
+		private static bool IsExpandable(PropertyDescriptor property)
+		{
+			return property.IsReadOnly && property.Converter.GetPropertiesSupported();
+		}
+
+		private static PropertyDescriptorCollection Persistable(object component, XmlElement filter)
+		{
 			PropertyDescriptorCollection result = new PropertyDescriptorCollection(null);
-			foreach (PropertyDescriptor property in TypeDescriptor.GetProperties(control, new System.Attribute[] { BrowsableAttribute.Yes }))
+			foreach (PropertyDescriptor property in TypeDescriptor.GetProperties(component, new Attribute[] { BrowsableAttribute.Yes }))
 			{
-				if (property.IsReadOnly || property.SerializationVisibility == DesignerSerializationVisibility.Hidden ||
-					!property.Converter.CanConvertTo(typeof(string)) || !property.Converter.CanConvertFrom(typeof(string)))
+				if (property.SerializationVisibility == DesignerSerializationVisibility.Hidden || (!IsExpandable(property) && (property.IsReadOnly ||
+					!property.Converter.CanConvertTo(typeof(string)) || !property.Converter.CanConvertFrom(typeof(string)))))
 					continue;
 				if (filter == null || filter.GetElementsByTagName(property.Name).Count > 0)
 					result.Add(property);
