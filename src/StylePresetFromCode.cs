@@ -98,14 +98,17 @@ namespace Infragistics.WebUI.WebDataInput
 		/// <summary>
 		/// Fills style with the Windows XP blue look of an edit button. With own, the look goes
 		/// into the edit's own styles: its border and its hover, pressed and disabled button
-		/// styles. Otherwise style is the renderer's scratch style, which is cleared first, and the
-		/// renderer's hover, pressed and disabled CSS get the XP colours.
+		/// styles. Otherwise style is the renderer's scratch style, which is cleared first and
+		/// gets the edit's ButtonStyle values over the XP colours, and the renderer's hover,
+		/// pressed and disabled CSS get the XP colours.
 		/// </summary>
 		internal static void WindowsXPBlue(WebTextEdit edit, bool own, Shared.Style style, RenderUpLevel renderer)
 		{
 			if (!own)
 				style.Reset();
 			SetXP(style, XPButtonColor, XPButtonBorderColor);
+			if (!own)
+				style.Merge(edit.ButtonsAppearance.ButtonStyle, false);
 			if (own)
 			{
 				ButtonsAppearance buttons = edit.ButtonsAppearance;

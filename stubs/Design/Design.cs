@@ -1,30 +1,15 @@
 // Stand-in for the maker's shared library, which cannot be had here: the design-time editor and
 // the two attributes that the controls use.
 using System;
-using System.ComponentModel;
-using System.Drawing.Design;
-using System.Windows.Forms;
+using System.Web.UI.Design;
 
 namespace Infragistics.WebUI.Design
 {
 	/// <summary>
-	/// Lets the user pick a file in a dialog and returns its path; cancelling keeps the value.
+	/// Lets the user pick an image of the web application and returns its URL.
 	/// </summary>
-	public class FilePathUIEditor : UITypeEditor
+	public class FilePathUIEditor : ImageUrlEditor
 	{
-		public override UITypeEditorEditStyle GetEditStyle(ITypeDescriptorContext context)
-		{
-			return UITypeEditorEditStyle.Modal;
-		}
-
-		public override object EditValue(ITypeDescriptorContext context, IServiceProvider provider, object value)
-		{
-			using (OpenFileDialog dialog = new OpenFileDialog())
-			{
-				dialog.FileName = value as string ?? string.Empty;
-				return dialog.ShowDialog() == DialogResult.OK ? dialog.FileName : value;
-			}
-		}
 	}
 
 	/// <summary>

@@ -18,6 +18,7 @@ namespace Infragistics.WebUI.Shared.Util
 		/// The appSettings key of web.config that names the image folder of the application.
 		/// </summary>
 		private const string ImageDirectoryKey = "ImageDirectory";
+		private const string DefImageDirectory = "/ig_common/images/";
 
 		/// <summary>
 		/// True when the output is discarded, so nothing needs rendering.
@@ -65,13 +66,13 @@ namespace Infragistics.WebUI.Shared.Util
 		}
 
 		/// <summary>
-		/// The image folder of web.config when it names one, else dir, resolved through the
-		/// control and ending in '/'.
+		/// dir resolved through the control and ending in '/'; the default folder gives way to
+		/// the image folder of web.config when it names one.
 		/// </summary>
 		public static string ResolveImageDirectory(string dir, Control control)
 		{
 			string configured = GetImageDirectoryFromWebConfig();
-			if (configured.Length > 0)
+			if (configured.Length > 0 && dir == DefImageDirectory)
 				dir = configured;
 			dir = ResolveUrl(dir, control);
 			return dir.Length == 0 || dir.EndsWith("/") ? dir : dir + "/";
