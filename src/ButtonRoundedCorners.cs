@@ -666,12 +666,10 @@ namespace Infragistics.WebUI.WebDataInput
 		/// </summary>
 		public void Reset()
 		{
-			// Nothing has been stored yet, so there is nothing to clear. The styles can only be
-			// non-null after the bag has been used.
-			if (null == this.viewState)
-				return;
-
-			this.viewState.Clear();
+			// The bag and each style are created on first use, so a style may hold settings while
+			// the bag does not exist yet.
+			if (null != this.viewState)
+				this.viewState.Clear();
 
 			if (null != this.buttonStyle)
 				this.buttonStyle.Reset(true);

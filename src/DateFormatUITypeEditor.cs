@@ -91,18 +91,19 @@ namespace Infragistics.WebUI.WebDataInput
                     lb.Items.Add (GetLocalizedName(i));
                 // .NET treats "R", "M" and "Y" the same as "r", "m" and "y", so they are mapped to
                 // the lower-case letters stored here so the current value is still preselected.
+                object shown = value;
                 if ("R".Equals(value))
-                    value = "r";
+                    shown = "r";
                 if ("M".Equals(value))
-                    value = "m";
+                    shown = "m";
                 if ("Y".Equals(value))
-                    value = "y";
+                    shown = "y";
 
                 // i equals formatNames.Length when this loop starts, so it scans the values
                 // backward. If nothing matches, no item is selected.
                 while (i-- > 0)
                 {
-                    if (formatValues[i].Equals(value))
+                    if (formatValues[i].Equals(shown))
                     {
                         lb.SelectedIndex = i;
                         break;

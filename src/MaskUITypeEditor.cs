@@ -91,6 +91,7 @@ namespace Infragistics.WebUI.WebDataInput
             if (rkRoot != null)
             {
                 string file = (string)rkRoot.GetValue(null) + "FormatMasks.xml";
+                rkRoot.Close();
                 try
                 {
                     reader = new XmlTextReader(file);
@@ -111,7 +112,10 @@ namespace Infragistics.WebUI.WebDataInput
                         if (!reader.Read())
                             break;
                     }
-                    catch (FileNotFoundException) { break; }
+                    // A missing file or folder ends the list; a malformed file falls back to the
+                    // built-in masks.
+                    catch (IOException) { break; }
+                    catch (XmlException) { listBox.Items.Clear(); count = 0; break; }
                     // Every element that has both a non-empty Name and a non-empty Value becomes
                     // one mask, whatever the element's name. Elements lacking either attribute are
                     // skipped.

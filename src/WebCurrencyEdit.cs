@@ -90,14 +90,13 @@ namespace Infragistics.WebUI.WebDataInput
 						sizeIndex++;
 
 						// After the last entry of CurrencyGroupSizes, the last size keeps
-						// repeating. A zero entry sets sizeIndex past the array, so the current
-						// size stays in use from then on.
+						// repeating. A zero entry leaves the remaining digits ungrouped.
 						if ( sizeIndex < sizes.Length )
 						{
 							if ( sizes[sizeIndex] > 0 )
 								size = sizes[sizeIndex];
 							else
-								sizeIndex = 1000;
+								size = 0;
 						} 
 
 						count = size;

@@ -975,15 +975,13 @@ namespace Infragistics.WebUI.WebDataInput
 					{
 						n = d.Millisecond;
 						// Scales milliseconds to the field width: code 22 has one digit (123 → 1),
-						// 24 keeps three, and each width past three appends a trailing zero.
+						// 24 keeps three, and each width past three adds a trailing zero.
 						int digits = ch - 21;
 						while ( digits-- > 3 )
 							n *= 10;
 						while ( digits++ < 2 )
 							n /= 10;
 						sb.Append( n );
-						while ( ch-- > 24 )
-							sb.Append('0');
 						// Set to -1 so the general append below does not write the value twice.
 						n = -1;
 					}
@@ -1105,9 +1103,7 @@ namespace Infragistics.WebUI.WebDataInput
 			if ( yr == x && mon == x && dy == x && h == -1) return System.DateTime.MinValue;
 
 			if ( yr ==  x )  yr = c.Year;
-			i = 0;
-			// i marks that the month was typed; it picks which day-fix branch runs below.
-			if ( mon == x ) i = mon = c.Month;
+			if ( mon == x ) mon = c.Month;
 			if ( dy == x  )
 			{
 				dy = c.Day;	
@@ -1124,10 +1120,10 @@ namespace Infragistics.WebUI.WebDataInput
 					} catch(System.ArgumentOutOfRangeException ) {if(dy > 0) dy--;}
 				}
 			}
-			else if ( i > 0 && dy > 28 ) //check to see if the day/month combination is valid, dep. on year
+			else if ( dy > 28 ) //check to see if the day/month combination is valid, dep. on year
 			{ 
-				// A typed Feb day above 29 is moved to March; other days too large for the month
-				// advance the month by one rather than fail.
+				// A typed Feb day above 29 is moved to March; other days too large for the month,
+				// typed or taken from today, advance the month by one rather than fail.
 				if ( mon == 2 && dy > DefYearToFillCentury ) mon = 3; //months
 				switch(mon)
 				{ 

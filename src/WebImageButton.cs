@@ -456,13 +456,10 @@ namespace Infragistics.WebUI.WebDataInput
 			if (rd.ImageUrl.Length < 2 && rd.RenderingType == ButtonRoundedCornersType.FileImages)
 			{
 				System.Web.UI.WebControls.Style cs = localized ? ControlStyle : s;
-				// Bit 1 marks a wide button and bit 2 a tall one. With a null style both bits are
-				// forced, so kind is 3. For example, a 200px wide, 24px high control gives kind 1:
+				// Bit 1 marks a wide button and bit 2 a tall one. With a null style only the control's
+				// pixel size counts. For example, a 200px wide, 24px high control gives kind 1:
 				// MaxWidth becomes 400 and ImageUrl becomes ig_butXP1w.gif.
 				int kind = 0;
-				if (localized)
-					kind = 3;
-				else
 				{	if (cs.Width.Type == UnitType.Pixel && cs.Width.Value > 180) kind |= 1;
 					else if (!localized)
 					{	if (rd.MaxWidth>180 || (rd.MaxWidth==180 && Text.Length>25))

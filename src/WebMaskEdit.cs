@@ -469,7 +469,7 @@ namespace Infragistics.WebUI.WebDataInput
 		[EditorBrowsable(EditorBrowsableState.Never)]
 		public void ResetRealText () 
 		{
-			if (txt == null) 
+			if (txt == null && RealText.Length == 0) 
 				return;
 			
 			DoMask (null);
@@ -883,7 +883,7 @@ namespace Infragistics.WebUI.WebDataInput
 					mask.Append((char)f);
 					
 					// Characters carried over from the old mask are used first. After them, the
-					// RealText characters at the same index are used.
+					// RealText character at the same display index is used.
 					if (textPtr < textForCopy.Length) 
 					{
 						f = FilterChar (f, textForCopy, textPtr);
@@ -893,7 +893,6 @@ namespace Infragistics.WebUI.WebDataInput
 						f = FilterChar (f, text, textPtr2);
 					}
 					textPtr++;
-					textPtr2++;
 				}
 				else if (k == '\\' && i+1 < m.Length && 0 != Flag (m[i+1], 0)) 
 				{
@@ -905,6 +904,7 @@ namespace Infragistics.WebUI.WebDataInput
 				}
 				
 				txt.Append((char)f);
+				textPtr2++;
 			}
 
 			if (null != rawText) 

@@ -182,12 +182,11 @@ namespace Infragistics.WebUI.WebDataInput
                     // it is && 0 set nSize to 0.
                     if(++nIndex < sizes.Length)
                     {
-                        // A group size of zero sets nIndex past the array, so no later size is
-                        // read.
+                        // A group size of zero leaves the remaining digits ungrouped.
                         if(sizes[nIndex] > 0)
                             nSize = sizes[nIndex];
                         else
-                            nIndex = 1000;
+                            nSize = 0;
                     }
                     nDigit = nSize;
                     if(nDigit < 1) break;

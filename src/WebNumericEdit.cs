@@ -939,7 +939,7 @@ namespace Infragistics.WebUI.WebDataInput
 			// double path below.
 			if (
 				( d < 79228162514264337593543950336.0 && d > 0.001 )
-				|| ( d < -79228162514264337593543950336.0 && d > -0.001 ) )
+				|| ( d > -79228162514264337593543950336.0 && d < -0.001 ) )
 			{
 				try
 				{
@@ -1324,8 +1324,8 @@ namespace Infragistics.WebUI.WebDataInput
 			int		c	= gp;
 			
 			// Inserts separators from right to left using the culture group sizes; e.g. sizes
-			// {3,2} turn 1234567 into 12,34,567. A later size of 0 stops the size changes, so the
-			// last nonzero size repeats.
+			// {3,2} turn 1234567 into 12,34,567. A later size of 0 leaves the remaining digits
+			// ungrouped.
 			if ( gp > 0 )
 			{
 				// ei counts down from the end of the integer part, so separators never go into the
@@ -1341,7 +1341,7 @@ namespace Infragistics.WebUI.WebDataInput
 							if ( gz[ p ] > 0 )
 								gp	= gz[ p ];
 							else
-								p	= 1000;	// random high number
+								gp	= 0;
 						}
 
 						c	= gp;

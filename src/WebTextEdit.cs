@@ -1390,9 +1390,9 @@ namespace Infragistics.WebUI.WebDataInput
 
 		private bool IsRenderUp()
 		{
-			// Auto always renders up-level without asking the client. Only UpLevel consults
-			// Client.IsUpLevel, and DownLevel always renders down-level.
-			return BrowserTarget == BrowserTarget.Auto || (BrowserTarget != BrowserTarget.DownLevel && Client.IsUpLevel);
+			// UpLevel always renders up-level and DownLevel always down-level. Auto asks
+			// Client.IsUpLevel.
+			return BrowserTarget == BrowserTarget.UpLevel || (BrowserTarget != BrowserTarget.DownLevel && Client.IsUpLevel);
 		}
 
 		internal string JSFile

@@ -94,11 +94,11 @@ namespace EditControls.Tests
 		}
 
 		[Fact]
-		public void DateFormatEditorPreselectsTheItemOfAnUpperCaseR()
+		public void DateFormatEditorPreselectsTheItemOfAnUpperCaseRAndKeepsIt()
 		{
 			PropertyGrid grid = new PropertyGrid(null);
 
-			Assert.Equal("r", new DateFormatUITypeEditor().EditValue(grid, grid, "R"));
+			Assert.Equal("R", new DateFormatUITypeEditor().EditValue(grid, grid, "R"));
 			Assert.Equal("RFC 1123", grid.Preselected);
 		}
 	}
