@@ -42,7 +42,7 @@ namespace Infragistics.WebUI.WebDataInput
         /// The editor is named by an assembly-qualified string, so the design assembly is needed
         /// only at design time and not at run time.
         /// </summary>
-        const string ClientSideEventEditor = "Infragistics.WebUI.Design.ClientSideEventEditor, Infragistics.WebUI.Design.v7.1, Version=7.1.20071.1055, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb";
+        const string ClientSideEventEditor = "Infragistics.WebUI.Design.ClientSideEventEditor, " + AssemblyRef.Design;
 
         StateBag viewState;
         bool isTrackingViewState = false;

@@ -11,7 +11,7 @@ namespace Infragistics.WebUI.WebDataInput {
 		private ResourceManager resources;
 
 		private SR() {
-			resources = new ResourceManager("Infragistics.WebUI.WebDataInput.Strings", this.GetType().Assembly);
+			resources = new ResourceManager(AssemblyRef.BaseResourceName, this.GetType().Assembly);
 		}
 
 		private static SR GetLoader() {

@@ -235,7 +235,7 @@ namespace Infragistics.WebUI.WebDataInput
 		/// </summary>
 		public WebCurrencyEdit()
 		{
-            editType = 5;
+            editType = EditType.CurrencyType;
 		}
 	}
 }

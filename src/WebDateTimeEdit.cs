@@ -70,14 +70,14 @@ namespace Infragistics.WebUI.WebDataInput
 		{
 			get
 			{				
-				object oldValue = this.ViewState["T"];
+				object oldValue = this.ViewState[FormatID];
 
 				return oldValue is string ? (string)oldValue : "d";
 			}
 			set
 			{
 				object obj = value;
-				this.ViewState["T"] = obj;
+				this.ViewState[FormatID] = obj;
 				// Setting the edit format also rebuilds the display mask while no display format
 				// is set, since display falls back to it.
 				DoPattern((string) obj, true);
@@ -99,14 +99,14 @@ namespace Infragistics.WebUI.WebDataInput
 		{
 			get
 			{				
-				object oldValue = this.ViewState["U"];
+				object oldValue = this.ViewState[DisplayFormatID];
 
 				return oldValue is string ? (string)oldValue : "";
 			}
 			set
 			{
 				object obj = value;
-				this.ViewState["U"] = obj;
+				this.ViewState[DisplayFormatID] = obj;
 				DoPattern((string) obj, false);
 			}
 		}
@@ -123,14 +123,14 @@ namespace Infragistics.WebUI.WebDataInput
 		{
 			get
 			{				
-				object oldValue = this.ViewState["M"];
+				object oldValue = this.ViewState[PromptCharID];
 
 				return oldValue is char ? (char)oldValue : '_';
 			}
 			set
 			{
 				// Control chars are replaced with a space.
-				this.ViewState["M"] = value < ' ' ? ' ' : value;
+				this.ViewState[PromptCharID] = value < ' ' ? ' ' : value;
 			}
 		}
 		#endregion //PromptChar
@@ -146,13 +146,13 @@ namespace Infragistics.WebUI.WebDataInput
 		{
 			get
 			{				
-				object oldValue = this.ViewState["F"];
+				object oldValue = this.ViewState[DataModeID];
 
 				return oldValue is DateDataMode ? (DateDataMode)oldValue : DateDataMode.Date;
 			}
 			set
 			{
-				this.ViewState["F"] = value;
+				this.ViewState[DataModeID] = value;
 				UpdateDesigner("Value");
 			}
 		}
@@ -216,12 +216,12 @@ namespace Infragistics.WebUI.WebDataInput
 		{
 			get
 			{				
-				object oldValue = this.ViewState["K"];
+				object oldValue = this.ViewState[NullTextID];
 				return oldValue is string ? (string)oldValue : "";
 			}
 			set
 			{
-				this.ViewState["K"] = value;
+				this.ViewState[NullTextID] = value;
 			}
 		}
 		#endregion //NullText
@@ -278,13 +278,13 @@ namespace Infragistics.WebUI.WebDataInput
 		{
 			get
 			{				
-				object oldValue = this.ViewState["Z"];
+				object oldValue = this.ViewState[SelectionOnFocusID];
 
 				return oldValue is SelectionOnFocus ? (SelectionOnFocus)oldValue : SelectionOnFocus.SelectAll;
 			}
 			set
 			{
-				this.ViewState["Z"] = value;
+				this.ViewState[SelectionOnFocusID] = value;
 			}
 		}
 		#endregion //SelectionOnFocus
@@ -460,13 +460,13 @@ namespace Infragistics.WebUI.WebDataInput
 		{
 			get
 			{				
-				object oldValue = this.ViewState["S"];
+				object oldValue = this.ViewState[MaxValueID];
 			
 				return oldValue is System.DateTime ? (System.DateTime)oldValue : System.DateTime.MinValue;
 			}
 			set
 			{
-				this.ViewState["S"] = value;
+				this.ViewState[MaxValueID] = value;
 				UpdateDesigner0();
 			}
 		}
@@ -483,12 +483,12 @@ namespace Infragistics.WebUI.WebDataInput
 		{
 			get
 			{				
-				object oldValue = this.ViewState["R"];
+				object oldValue = this.ViewState[MinValueID];
 				return oldValue is System.DateTime ? (System.DateTime)oldValue : System.DateTime.MinValue;
 			}
 			set
 			{
-				this.ViewState["R"] = value;
+				this.ViewState[MinValueID] = value;
 				UpdateDesigner0();
 			}
 		}

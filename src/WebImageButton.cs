@@ -26,7 +26,7 @@ namespace Infragistics.WebUI.WebDataInput
 	[ToolboxData("<{0}:WebImageButton runat=server></{0}:WebImageButton>")]
 	[DefaultEvent("Click")]
 	[Infragistics.WebUI.Design.IntellisenseTargetNamespace("http://schemas.example/ASPNET/WebControls/WebDataInput")]
-	[Designer("Infragistics.WebUI.WebDataInput.Design.WebImageButtonDesigner, Infragistics.WebUI.WebDataInput.v7.1.Design, Version=7.1.20071.1055, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb")]
+	[Designer(AssemblyRef.ImageButtonDesigner)]
 	[Infragistics.WebUI.Shared.UltraLicense("WebImageButton")]
 	[LicenseProvider(typeof(Infragistics.WebUI.Shared.UltraLicenseProvider))] 
 	[DefaultProperty("Text")]

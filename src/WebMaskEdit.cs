@@ -175,13 +175,13 @@ namespace Infragistics.WebUI.WebDataInput
 		{
 			get
 			{
-				object obj = ViewState["P"];
+				object obj = ViewState[InputMaskID];
 				// the default is DefInputMask, so don't return a non-standard string
 				return (obj is string) ? (string)obj : DefInputMask; 
 			}
 			set
 			{
-				ViewState ["P"] = value;
+				ViewState [InputMaskID] = value;
 				// Passing the new mask to DoMask keeps the input already typed, as raw text, when
 				// the mask is replaced.
 				DoMask (value);
@@ -201,14 +201,14 @@ namespace Infragistics.WebUI.WebDataInput
 		{
 			get 
 			{
-				object obj =ViewState["L"];
+				object obj =ViewState[PadCharID];
 				return (obj is char) ? (char)obj : ' ';
 			}
 			set 
 			{
 				// Characters below a space are stored as a space. This keeps every pad, prompt and
 				// empty character at 32 or above, apart from the mask codes, which are below 21.
-				ViewState ["L"] = value < ' ' ? ' ' : value;
+				ViewState [PadCharID] = value < ' ' ? ' ' : value;
 			}
 		}
 
@@ -226,12 +226,12 @@ namespace Infragistics.WebUI.WebDataInput
 		{
 			get 
 			{
-				object obj = ViewState["M"];
+				object obj = ViewState[PromptCharID];
 				return (obj is char) ? (char)obj : '_';
 			}
 			set 
 			{
-				ViewState ["M"] = value < ' ' ? ' ' : value;
+				ViewState [PromptCharID] = value < ' ' ? ' ' : value;
 			}
 		}
 		
@@ -248,12 +248,12 @@ namespace Infragistics.WebUI.WebDataInput
 		{
 			get 
 			{
-				object obj = ViewState["O"];
+				object obj = ViewState[EmptyPositionCharID];
 				return (obj is char) ? (char)obj : ' ';
 			}
 			set
 			{
-				ViewState ["O"] = (value < ' ' ? ' ' : value);
+				ViewState [EmptyPositionCharID] = (value < ' ' ? ' ' : value);
 			}
 		}
 
@@ -270,12 +270,12 @@ namespace Infragistics.WebUI.WebDataInput
 		{
 			get 
 			{
-				object obj = ViewState["F"];
+				object obj = ViewState[DataModeID];
 				return (obj is MaskDataMode) ? (MaskDataMode)obj : MaskDataMode.RawTextWithRequiredPrompts;
 			}
 			set 
 			{
-				ViewState ["F"] = value;
+				ViewState [DataModeID] = value;
 			}
 		}
 		
@@ -325,10 +325,10 @@ namespace Infragistics.WebUI.WebDataInput
 		{
 			get 
 			{
-				object obj =ViewState["Z"];
+				object obj =ViewState[SelectionOnFocusID];
 				return (obj is SelectionOnFocus) ? (SelectionOnFocus)obj : SelectionOnFocus.SelectAll;
 			}
-			set { ViewState ["Z"] = value; }
+			set { ViewState [SelectionOnFocusID] = value; }
 		}
 
 		/// <summary>

@@ -105,7 +105,7 @@ namespace Infragistics.WebUI.WebDataInput
 		{
 			get
 			{
-				object o = this.ViewState[ "F" ];
+				object o = this.ViewState[ DataModeID ];
 
 				if ( ! (o is NumericDataMode) )
 					return NumericDataMode.Double;
@@ -115,7 +115,7 @@ namespace Infragistics.WebUI.WebDataInput
 
 			set
 			{
-				this.ViewState[ "F" ] = value;
+				this.ViewState[ DataModeID ] = value;
 				this.UpdateDesigner( "Value" );
 			}
 		}
@@ -132,7 +132,7 @@ namespace Infragistics.WebUI.WebDataInput
 		{
 			get
 			{
-				object o = this.ViewState[ "K" ];
+				object o = this.ViewState[ NullTextID ];
 
 				if ( ! (o is string) )
 					return string.Empty;
@@ -142,7 +142,7 @@ namespace Infragistics.WebUI.WebDataInput
 
 			set
 			{
-				this.ViewState[ "K" ] = value;
+				this.ViewState[ NullTextID ] = value;
 			}
 		}
 		#endregion
@@ -209,7 +209,7 @@ namespace Infragistics.WebUI.WebDataInput
 		{
 			get
 			{
-				object o = this.ViewState[ "S" ];
+				object o = this.ViewState[ MaxValueID ];
 
 				if ( ! (o is double) )
 					return double.NaN;
@@ -218,7 +218,7 @@ namespace Infragistics.WebUI.WebDataInput
 			}
 			set
 			{
-				this.ViewState[ "S" ] = value;
+				this.ViewState[ MaxValueID ] = value;
 				this.UpdateDesigner0( );
 			}
 		}
@@ -236,7 +236,7 @@ namespace Infragistics.WebUI.WebDataInput
 		{
 			get
 			{
-				object o = this.ViewState[ "R" ];
+				object o = this.ViewState[ MinValueID ];
 
 				if ( ! (o is double) )
 					return double.NaN;
@@ -245,7 +245,7 @@ namespace Infragistics.WebUI.WebDataInput
 			}
 			set
 			{
-				this.ViewState[ "R" ] = value;
+				this.ViewState[ MinValueID ] = value;
 				this.UpdateDesigner0( );
 			}
 		}
@@ -261,7 +261,7 @@ namespace Infragistics.WebUI.WebDataInput
 		{
 			get
 			{
-				object o = this.ViewState[ "Z" ];
+				object o = this.ViewState[ SelectionOnFocusID ];
 
 				if ( ! (o is SelectionOnFocus) )
 					return SelectionOnFocus.SelectAll;
@@ -271,7 +271,7 @@ namespace Infragistics.WebUI.WebDataInput
 
 			set
 			{
-				this.ViewState[ "Z" ] = value;
+				this.ViewState[ SelectionOnFocusID ] = value;
 			}
 		}
 		#endregion
@@ -285,7 +285,7 @@ namespace Infragistics.WebUI.WebDataInput
 		{
 			get
 			{
-				object o = this.ViewState[ "N" ];
+				object o = this.ViewState[ HorizontalAlignID ];
 
 				if ( ! (o is HorizontalAlign) )
 					return HorizontalAlign.Right;
@@ -294,7 +294,7 @@ namespace Infragistics.WebUI.WebDataInput
 			}
 			set
 			{
-				this.ViewState[ "N" ] = value;
+				this.ViewState[ HorizontalAlignID ] = value;
 			}
 		}
 		#endregion

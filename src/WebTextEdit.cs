@@ -36,7 +36,7 @@ namespace Infragistics.WebUI.WebDataInput
 	
 	[ValidationProperty("Text")]
 	[ToolboxData("<{0}:WebTextEdit runat=server></{0}:WebTextEdit>")]
-	[Designer("Infragistics.WebUI.WebDataInput.Design.WebTextEditDesigner, Infragistics.WebUI.WebDataInput.v7.1.Design, Version=7.1.20071.1055, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb")]
+	[Designer(AssemblyRef.Designer)]
 	[LicenseProvider(typeof(UltraLicenseProvider))]
 	[UltraLicense("WebDataInput.WebTextEdit")]
 [IntellisenseTargetNamespaceAttribute("http://schemas.infragistics.example/ASPNET/WebControls/WebDataInput")]
@@ -564,7 +564,7 @@ namespace Infragistics.WebUI.WebDataInput
 				{
 					value = String.Empty;
 				}
-				else if (editType >= 4 && editType <= 6)
+				else if (editType >= EditType.NumericType && editType <= EditType.PercentType)
 					value = value.ToUpper(CultureInfo.InvariantCulture);
 
 				if (value != null)
@@ -821,7 +821,7 @@ namespace Infragistics.WebUI.WebDataInput
 		DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden),
 		DesignOnly(true),
 		ParenthesizePropertyName(true),
-		Editor("Infragistics.WebUI.Shared.AboutDialogEditor, Infragistics.WebUI.Design.v7.1, Version=7.1.20071.1055, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(UITypeEditor))]
+		Editor("Infragistics.WebUI.Shared.AboutDialogEditor, " + AssemblyRef.Design, typeof(UITypeEditor))]
 		public object About
 		{
 			get { return null; }
@@ -1434,7 +1434,7 @@ namespace Infragistics.WebUI.WebDataInput
 				InitID();
 				// The up-level renderer posts its value under a separate field named with a "_p"
 				// suffix, for example "ctl1_p". The down-level renderer posts under the plain ID.
-				return IsRenderUp() ? htmlID + "_p" : htmlID;
+				return IsRenderUp() ? htmlID + RenderUpLevel.PostID : htmlID;
 			}
 		}
 
@@ -1443,7 +1443,7 @@ namespace Infragistics.WebUI.WebDataInput
 			get 
 			{
 				InitID();
-				return "igtxt" + htmlID;
+				return RenderUpLevel.EditorID + htmlID;
 			}
 		}
 
@@ -1824,7 +1824,7 @@ namespace Infragistics.WebUI.WebDataInput
 		
 		[LocalizedCategory("LC_AppStyling")]
 		[LocalizedDescription("LD_TextEdit_StyleSetName")]
-		[Editor("Infragistics.WebUI.Design.StyleSetNameEditor, Infragistics.WebUI.Design.v7.1, Version=7.1.20071.1055, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(UITypeEditor))]
+		[Editor("Infragistics.WebUI.Design.StyleSetNameEditor, " + AssemblyRef.Design, typeof(UITypeEditor))]
 		[DefaultValue("")]
 		public string StyleSetName
 		{
