@@ -802,7 +802,7 @@ namespace Infragistics.WebUI.WebDataInput
 				return states[0];
 
 			// otherwise we need to include a state for ourselves
-			object[] totalState = new object[(uint)(i = unchecked(i + 1))];
+			object[] totalState = new object[++i];
 
 			while (i-- > 0)
 				totalState[i] = states[i];

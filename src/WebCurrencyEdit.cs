@@ -82,7 +82,7 @@ namespace Infragistics.WebUI.WebDataInput
 				// Walks leftward from the end of the integer digits and stops before index 0, so a
 				// separator is never put in front of the first digit. With sizes {3} and 1234567
 				// this gives 1,234,567.
-				while ( ( end = end - 1) > 0 )
+				while ( --end > 0 )
 				{
 					if ( --count == 0 )
 					{

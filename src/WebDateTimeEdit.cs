@@ -76,11 +76,10 @@ namespace Infragistics.WebUI.WebDataInput
 			}
 			set
 			{
-				object obj = value;
-				this.ViewState[FormatID] = obj;
+				this.ViewState[FormatID] = value;
 				// Setting the edit format also rebuilds the display mask while no display format
 				// is set, since display falls back to it.
-				DoPattern((string) obj, true);
+				DoPattern(value, true);
 				if (DisplayModeFormat.Length == 0)
 					DoPattern(value, false);
 			}
@@ -105,9 +104,8 @@ namespace Infragistics.WebUI.WebDataInput
 			}
 			set
 			{
-				object obj = value;
-				this.ViewState[DisplayFormatID] = obj;
-				DoPattern((string) obj, false);
+				this.ViewState[DisplayFormatID] = value;
+				DoPattern(value, false);
 			}
 		}
 		#endregion //DisplayModeFormat

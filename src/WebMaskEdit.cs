@@ -360,7 +360,7 @@ namespace Infragistics.WebUI.WebDataInput
 			{
 				// DataMode 3 and above reads through GetTxt, so literals are included. Lower modes
 				// return only the input positions.
-				return (int)this.DataMode >= (int)MaskDataMode.RawTextWithLiterals 
+				return this.DataMode >= MaskDataMode.RawTextWithLiterals 
 					? GetTxt (this.DataMode, this.EmptyPositionChar) 
 					: GetRawTxt(this.DataMode, false);
 			}
@@ -368,7 +368,7 @@ namespace Infragistics.WebUI.WebDataInput
 			{
 				// Null clears the control, because an empty string fills no positions.
 				if (value == null) value = string.Empty;
-				if ( (int)this.DataMode >= (int)MaskDataMode.RawTextWithLiterals )
+				if ( this.DataMode >= MaskDataMode.RawTextWithLiterals )
 				{
 					this.Text = value.ToString();
 				}
@@ -534,7 +534,7 @@ namespace Infragistics.WebUI.WebDataInput
         /// <returns></returns>
 		public override string GetValidatorValue ()
 		{
-			return (int)DataMode >= (int)MaskDataMode.RawTextWithLiterals 
+			return DataMode >= MaskDataMode.RawTextWithLiterals 
 				? GetTxt (DataMode, 0, null) 
 				: GetRawTxt(DataMode, 0, null, false);
 		}
@@ -1024,7 +1024,7 @@ namespace Infragistics.WebUI.WebDataInput
 				value = value.ToString();
 
 			// Renders into a scratch buffer, so the control's state stays as it is.
-			StringBuilder buf = (int)DataMode >= (int)MaskDataMode.RawTextWithLiterals 
+			StringBuilder buf = DataMode >= MaskDataMode.RawTextWithLiterals 
 				? SetTxt((string)value, true) 
 				: SetRawTxt((string)value, true);
 

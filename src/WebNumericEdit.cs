@@ -960,12 +960,12 @@ namespace Infragistics.WebUI.WebDataInput
 			// below handles it.
 			if ( e != new decimal( 0 ) )
 			{
-				d = (double) (decimal) e;
+				d = (double) e;
 
 				switch ( type )
 				{
 					case NumericDataMode.Double : return d;
-					case NumericDataMode.Float : return (float) (float) e;
+					case NumericDataMode.Float : return (float) e;
 					case NumericDataMode.Long :
 						// Clamping before the cast keeps out-of-range values at the type's limits
 						// instead of throwing OverflowException or wrapping; e.g. 3e9 in Int mode
@@ -995,21 +995,21 @@ namespace Infragistics.WebUI.WebDataInput
 						return (uint) e;
 					case NumericDataMode.Short :
 						if ( d >= Int16.MaxValue )
-							return (short) Int16.MaxValue;
+							return Int16.MaxValue;
 						if ( d <= Int16.MinValue )
-							return (short) Int16.MinValue;
+							return Int16.MinValue;
 						return (short) e;
 					case NumericDataMode.Ushort :
 						if ( d >= UInt16.MaxValue )
-							return (ushort) UInt16.MaxValue;
+							return UInt16.MaxValue;
 						if ( d <= 0 )
 							return (ushort) 0;
 						return (ushort) e;
 					case NumericDataMode.Sbyte :
 						if ( d >= sbyte.MaxValue )
-							return (sbyte) sbyte.MaxValue;
+							return sbyte.MaxValue;
 						if ( d <= sbyte.MinValue )
-							return (sbyte) sbyte.MinValue;
+							return sbyte.MinValue;
 						return (sbyte) e;
 					case NumericDataMode.Byte :
 						if ( d >= (double) byte.MaxValue )
@@ -1068,23 +1068,23 @@ namespace Infragistics.WebUI.WebDataInput
 						
 				case NumericDataMode.Short :
 					if ( d >= Int16.MaxValue )
-						return (short) Int16.MaxValue;
+						return Int16.MaxValue;
 					if ( d <= Int16.MinValue )
-						return (short) Int16.MinValue;
+						return Int16.MinValue;
 					return (short) d;
 						
 				case NumericDataMode.Ushort :
 					if ( d >= UInt16.MaxValue )
-						return (ushort) UInt16.MaxValue;
+						return UInt16.MaxValue;
 					if ( d <= 0 )
 						return (ushort) 0;
 					return (ushort) d;
 						
 				case NumericDataMode.Sbyte :
 					if ( d >= (double) sbyte.MaxValue )
-						return (sbyte) sbyte.MaxValue;
+						return sbyte.MaxValue;
 					if ( d <= (double) sbyte.MinValue )
-						return (sbyte) sbyte.MinValue;
+						return sbyte.MinValue;
 					return (sbyte) d;
 						
 				case NumericDataMode.Byte :
@@ -1701,7 +1701,7 @@ namespace Infragistics.WebUI.WebDataInput
 					return this.dotChar = c;
 			}
 
-			return this.dotChar = (char) 46;
+			return this.dotChar = '.';
 		}
 
 		internal char GetMinus( )
@@ -1720,7 +1720,7 @@ namespace Infragistics.WebUI.WebDataInput
 					return this.minusChar = c;
 			}
 
-			return this.minusChar = (char) 45;
+			return this.minusChar = '-';
 		}
 		#endregion
 

@@ -543,11 +543,7 @@ namespace Infragistics.WebUI.WebDataInput
 		{
 			get 
 			{
-				String s = null;
-				if (s == null) 
-				{
-					s = ViewState[TextID] as String;
-				}
+				String s = ViewState[TextID] as String;
 				
 				if (s != null) 
 				{
@@ -567,8 +563,7 @@ namespace Infragistics.WebUI.WebDataInput
 				else if (editType >= EditType.NumericType && editType <= EditType.PercentType)
 					value = value.ToUpper(CultureInfo.InvariantCulture);
 
-				if (value != null)
-					ViewState[TextID] = value;
+				ViewState[TextID] = value;
 
 				UpdateDesigner0();
 			}
@@ -1257,9 +1252,7 @@ namespace Infragistics.WebUI.WebDataInput
 			if (!IsDesign)
 				BeforeRenderToClient();
 
-			bool useAgsServerSideRendering = false;
-
-			useAgsServerSideRendering = this.IsAppStyling;
+			bool useAgsServerSideRendering = this.IsAppStyling;
 			
 			// In design mode with app styling, the output writer is swapped for the agent's
 			// writer, and HandlePostRender must run after the renderer writes.
@@ -1327,8 +1320,7 @@ namespace Infragistics.WebUI.WebDataInput
 			Page page = Page;
 			if (page == null || IsDesign)
 				return;
-			bool useAgsServerSideRendering = false;
-			useAgsServerSideRendering = this.IsAppStyling;
+			bool useAgsServerSideRendering = this.IsAppStyling;
 
 			if (useAgsServerSideRendering)
 			{
@@ -1564,12 +1556,12 @@ namespace Infragistics.WebUI.WebDataInput
             [MethodImpl(MethodImplOptions.Synchronized)]
 			add 
 			{
-				this.valueChange = (ValueChangeHandler) (valueChange + value);
+				this.valueChange = valueChange + value;
 			}
             [MethodImpl(MethodImplOptions.Synchronized)]
 			remove 
 			{
-				this.valueChange = (ValueChangeHandler) (valueChange - value);
+				this.valueChange = valueChange - value;
 		    }
 		}
 
@@ -1584,12 +1576,12 @@ namespace Infragistics.WebUI.WebDataInput
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			add 
 			{
-				this.customButtonPress = (CustomButtonPressHandler) (this.customButtonPress + value);
+				this.customButtonPress = this.customButtonPress + value;
 			}
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			remove 
 			{
-				this.customButtonPress = (CustomButtonPressHandler) (this.customButtonPress - value);				
+				this.customButtonPress = this.customButtonPress - value;				
 			}
 		}
 
@@ -1604,12 +1596,12 @@ namespace Infragistics.WebUI.WebDataInput
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			add 
 			{
-				this.enterKeyPress = (EnterKeyPressHandler) (enterKeyPress + value);
+				this.enterKeyPress = enterKeyPress + value;
 			}
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			remove 
 			{
-				this.enterKeyPress = (EnterKeyPressHandler) (enterKeyPress - value);
+				this.enterKeyPress = enterKeyPress - value;
 				
 			}
 		}
