@@ -210,7 +210,7 @@ namespace Infragistics.WebUI.WebDataInput
 			if (hasButtons) 
 			{
 				bool overrideImages = false;
-				string u1 = null, u2 = null, u3 = null;
+				string hoverUrl = null, pressedUrl = null, disabledUrl = null;
 				bool ud;
 				
 				// image urls
@@ -218,52 +218,52 @@ namespace Infragistics.WebUI.WebDataInput
 				ud = buttonImages[0] && val.Length == 0 && defImages > 0;
 				if (val.Length > 3 || ud) 
 				{
-					u1 = owner.ButtonsAppearance.CustomButtonHoverImageUrl;
-					if (u1.Length > 3) 
+					hoverUrl = owner.ButtonsAppearance.CustomButtonHoverImageUrl;
+					if (hoverUrl.Length > 3) 
 					{
-						if (val.Equals(u1)) 
-							u1 = string.Empty;
+						if (val.Equals(hoverUrl)) 
+							hoverUrl = string.Empty;
 						else 
 						{
 							overrideImages = true;
-							u1 = owner.ImagePath(u1);
+							hoverUrl = owner.ImagePath(hoverUrl);
 						}
 					}
-                    u2 = owner.ButtonsAppearance.CustomButtonPressedImageUrl;
-					if (u2.Length > 3) 
+                    pressedUrl = owner.ButtonsAppearance.CustomButtonPressedImageUrl;
+					if (pressedUrl.Length > 3) 
 					{
-						if (val.Equals(u2)) 
-							u2 = string.Empty;
+						if (val.Equals(pressedUrl)) 
+							pressedUrl = string.Empty;
 						else 
 						{
 							overrideImages = true;
-							u2 = owner.ImagePath(u2);
+							pressedUrl = owner.ImagePath(pressedUrl);
 						}
 					}
-					u3 = owner.ButtonsAppearance.CustomButtonDisabledImageUrl;
-					if (u3.Length > 3) 
+					disabledUrl = owner.ButtonsAppearance.CustomButtonDisabledImageUrl;
+					if (disabledUrl.Length > 3) 
 					{
-						if (val.Equals(u3)) 
-							u3 = string.Empty;
+						if (val.Equals(disabledUrl)) 
+							disabledUrl = string.Empty;
 						else 
 						{
 							overrideImages = true;
-							u3 = owner.ImagePath(u3);
+							disabledUrl = owner.ImagePath(disabledUrl);
 						}
 					}
-					else if (u3.Length == 0) 
+					else if (disabledUrl.Length == 0) 
 					{
 						if (ud) 
 						{
 							overrideImages = true;
-							u3 = owner.ImagePath(u3, defImages, Button, false);
+							disabledUrl = owner.ImagePath(disabledUrl, defImages, Button, false);
 						}
 					}
 				}
 				
 				if (overrideImages) 
 					str.Append(owner.ImagePath(val, defImages, Button, true)).Append(',').
-						Append(u1).Append(',').Append(u2).Append(',').Append(u3).Append(',');
+						Append(hoverUrl).Append(',').Append(pressedUrl).Append(',').Append(disabledUrl).Append(',');
 				else
 					RenderTriangleColors(str, val.Length > 3 ? true : ud);
 
@@ -272,52 +272,52 @@ namespace Infragistics.WebUI.WebDataInput
 				ud = buttonImages[1] && val.Length == 0 && defImages > 0;
 				if (val.Length > 3 || ud) 
 				{
-					u1 = owner.SpinButtons.UpperButtonHoverImageUrl;
-					if (u1.Length > 3) 
+					hoverUrl = owner.SpinButtons.UpperButtonHoverImageUrl;
+					if (hoverUrl.Length > 3) 
 					{
-						if (val.Equals(u1)) 
-							u1 = string.Empty;
+						if (val.Equals(hoverUrl)) 
+							hoverUrl = string.Empty;
 						else 
 						{
 							overrideImages = true;
-							u1 = owner.ImagePath(u1);
+							hoverUrl = owner.ImagePath(hoverUrl);
 						}
 					}
-					u2 = owner.SpinButtons.UpperButtonPressedImageUrl;
-					if (u2.Length > 3) 
+					pressedUrl = owner.SpinButtons.UpperButtonPressedImageUrl;
+					if (pressedUrl.Length > 3) 
 					{
-						if (val.Equals(u2)) 
-							u2 = string.Empty;
+						if (val.Equals(pressedUrl)) 
+							pressedUrl = string.Empty;
 						else 
 						{
 							overrideImages = true;
-							u2 = owner.ImagePath(u2);
+							pressedUrl = owner.ImagePath(pressedUrl);
 						}
 					}
-					u3 = owner.SpinButtons.UpperButtonDisabledImageUrl;
-					if (u3.Length > 3) 
+					disabledUrl = owner.SpinButtons.UpperButtonDisabledImageUrl;
+					if (disabledUrl.Length > 3) 
 					{
-						if (val.Equals(u3)) 
-							u3 = string.Empty;
+						if (val.Equals(disabledUrl)) 
+							disabledUrl = string.Empty;
 						else 
 						{
 							overrideImages = true;
-							u3 = owner.ImagePath(u3);
+							disabledUrl = owner.ImagePath(disabledUrl);
 						}
 					}
-					else if (u3.Length == 0) 
+					else if (disabledUrl.Length == 0) 
 					{
 						if (ud) 
 						{
 							overrideImages = true;
-							u3 = owner.ImagePath(u3, defImages, SpinUp, false);
+							disabledUrl = owner.ImagePath(disabledUrl, defImages, SpinUp, false);
 						}
 					}
 				}
 				
 				if (overrideImages) 
 					str.Append(owner.ImagePath(val, defImages, SpinUp, true)).Append(',').
-						Append(u1).Append(',').Append(u2).Append(',').Append(u3).Append(',');
+						Append(hoverUrl).Append(',').Append(pressedUrl).Append(',').Append(disabledUrl).Append(',');
 				else
 					RenderTriangleColors(str, val.Length > 3 ? true : ud);
 
@@ -326,52 +326,52 @@ namespace Infragistics.WebUI.WebDataInput
 				ud = buttonImages[2] && val.Length == 0 && defImages > 0;
 				if (val.Length > 3 || ud) 
 				{
-					u1 = owner.SpinButtons.LowerButtonHoverImageUrl;
-					if (u1.Length > 3) 
+					hoverUrl = owner.SpinButtons.LowerButtonHoverImageUrl;
+					if (hoverUrl.Length > 3) 
 					{
-						if (val.Equals(u1)) 
-							u1 = string.Empty;
+						if (val.Equals(hoverUrl)) 
+							hoverUrl = string.Empty;
 						else 
 						{
 							overrideImages = true;
-							u1 = owner.ImagePath(u1);
+							hoverUrl = owner.ImagePath(hoverUrl);
 						}
 					}
-					u2 = owner.SpinButtons.LowerButtonPressedImageUrl;
-					if (u2.Length > 3) 
+					pressedUrl = owner.SpinButtons.LowerButtonPressedImageUrl;
+					if (pressedUrl.Length > 3) 
 					{
-						if (val.Equals(u2)) 
-							u2 = string.Empty;
+						if (val.Equals(pressedUrl)) 
+							pressedUrl = string.Empty;
 						else 
 						{
 							overrideImages = true;
-							u2 = owner.ImagePath(u2);
+							pressedUrl = owner.ImagePath(pressedUrl);
 						}
 					}
-					u3 = owner.SpinButtons.LowerButtonDisabledImageUrl;
-					if (u3.Length > 3) 
+					disabledUrl = owner.SpinButtons.LowerButtonDisabledImageUrl;
+					if (disabledUrl.Length > 3) 
 					{
-						if (val.Equals(u3)) 
-							u3 = string.Empty;
+						if (val.Equals(disabledUrl)) 
+							disabledUrl = string.Empty;
 						else 
 						{
 							overrideImages = true;
-							u3 = owner.ImagePath(u3);
+							disabledUrl = owner.ImagePath(disabledUrl);
 						}
 					}
-					else if (u3.Length == 0) 
+					else if (disabledUrl.Length == 0) 
 					{
 						if (ud) 
 						{
 							overrideImages = true;
-							u3 = owner.ImagePath(u3, defImages, SpinDown, false);
+							disabledUrl = owner.ImagePath(disabledUrl, defImages, SpinDown, false);
 						}
 					}
 				}
 				
 				if (overrideImages) 
 					str.Append(owner.ImagePath(val, defImages, SpinDown, true)).Append(',').
-						Append(u1).Append(',').Append(u2).Append(',').Append(u3).Append(',');
+						Append(hoverUrl).Append(',').Append(pressedUrl).Append(',').Append(disabledUrl).Append(',');
 				else
 					RenderTriangleColors(str, val.Length > 3 ? true : ud);
 

@@ -70,9 +70,9 @@ namespace Infragistics.WebUI.WebDataInput
 		{
 			get
 			{				
-				object oldValue = this.ViewState[FormatID];
+				object o = this.ViewState[FormatID];
 
-				return oldValue is string ? (string)oldValue : "d";
+				return o is string ? (string)o : "d";
 			}
 			set
 			{
@@ -98,9 +98,9 @@ namespace Infragistics.WebUI.WebDataInput
 		{
 			get
 			{				
-				object oldValue = this.ViewState[DisplayFormatID];
+				object o = this.ViewState[DisplayFormatID];
 
-				return oldValue is string ? (string)oldValue : "";
+				return o is string ? (string)o : "";
 			}
 			set
 			{
@@ -121,9 +121,9 @@ namespace Infragistics.WebUI.WebDataInput
 		{
 			get
 			{				
-				object oldValue = this.ViewState[PromptCharID];
+				object o = this.ViewState[PromptCharID];
 
-				return oldValue is char ? (char)oldValue : '_';
+				return o is char ? (char)o : '_';
 			}
 			set
 			{
@@ -144,9 +144,9 @@ namespace Infragistics.WebUI.WebDataInput
 		{
 			get
 			{				
-				object oldValue = this.ViewState[DataModeID];
+				object o = this.ViewState[DataModeID];
 
-				return oldValue is DateDataMode ? (DateDataMode)oldValue : DateDataMode.Date;
+				return o is DateDataMode ? (DateDataMode)o : DateDataMode.Date;
 			}
 			set
 			{
@@ -167,9 +167,9 @@ namespace Infragistics.WebUI.WebDataInput
 		{
 			get
 			{				
-				object oldValue = this.ViewState[MinimumNumberOfValidFieldsID];
+				object o = this.ViewState[MinimumNumberOfValidFieldsID];
 
-				return oldValue is int ? (int)oldValue : 3;
+				return o is int ? (int)o : 3;
 			}
 			set
 			{
@@ -192,9 +192,9 @@ namespace Infragistics.WebUI.WebDataInput
 		{
 			get
 			{				
-				object oldValue = this.ViewState[UseLastGoodDateID];
+				object o = this.ViewState[UseLastGoodDateID];
 
-				return oldValue is bool ? (bool)oldValue : false;
+				return o is bool ? (bool)o : false;
 			}
 			set
 			{
@@ -214,8 +214,8 @@ namespace Infragistics.WebUI.WebDataInput
 		{
 			get
 			{				
-				object oldValue = this.ViewState[NullTextID];
-				return oldValue is string ? (string)oldValue : "";
+				object o = this.ViewState[NullTextID];
+				return o is string ? (string)o : "";
 			}
 			set
 			{
@@ -235,8 +235,8 @@ namespace Infragistics.WebUI.WebDataInput
 		{
 			get
 			{				
-				object oldValue = this.ViewState[YearToFillCenturyID];
-				return oldValue is int ? (int)oldValue : DefYearToFillCentury;
+				object o = this.ViewState[YearToFillCenturyID];
+				return o is int ? (int)o : DefYearToFillCentury;
 			}
 			set
 			{
@@ -276,9 +276,9 @@ namespace Infragistics.WebUI.WebDataInput
 		{
 			get
 			{				
-				object oldValue = this.ViewState[SelectionOnFocusID];
+				object o = this.ViewState[SelectionOnFocusID];
 
-				return oldValue is SelectionOnFocus ? (SelectionOnFocus)oldValue : SelectionOnFocus.SelectAll;
+				return o is SelectionOnFocus ? (SelectionOnFocus)o : SelectionOnFocus.SelectAll;
 			}
 			set
 			{
@@ -458,9 +458,9 @@ namespace Infragistics.WebUI.WebDataInput
 		{
 			get
 			{				
-				object oldValue = this.ViewState[MaxValueID];
+				object o = this.ViewState[MaxValueID];
 			
-				return oldValue is System.DateTime ? (System.DateTime)oldValue : System.DateTime.MinValue;
+				return o is System.DateTime ? (System.DateTime)o : System.DateTime.MinValue;
 			}
 			set
 			{
@@ -481,8 +481,8 @@ namespace Infragistics.WebUI.WebDataInput
 		{
 			get
 			{				
-				object oldValue = this.ViewState[MinValueID];
-				return oldValue is System.DateTime ? (System.DateTime)oldValue : System.DateTime.MinValue;
+				object o = this.ViewState[MinValueID];
+				return o is System.DateTime ? (System.DateTime)o : System.DateTime.MinValue;
 			}
 			set
 			{

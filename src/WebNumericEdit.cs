@@ -43,7 +43,7 @@ namespace Infragistics.WebUI.WebDataInput
 
 	public class WebNumericEdit : WebTextEdit, ISupportPresetSerialization
 	{
-		private InvalidNumberHandler h;
+		private InvalidNumberHandler invalidValueHandler;
 		private CultureInfo culture;
 		private NumberFormatInfo numberFormat;
 		private char dotChar = '\0';
@@ -2158,12 +2158,12 @@ namespace Infragistics.WebUI.WebDataInput
 		protected override void OnInvalidValue( )
 		{
 			if (
-				null != this.h
+				null != this.invalidValueHandler
 				&& this.invalidValue is InvalidNumberEventArgs )
 			{
 				InvalidNumberEventArgs xa = (InvalidNumberEventArgs) this.invalidValue;
 
-				this.h( this, xa );
+				this.invalidValueHandler( this, xa );
 			}
 		}
 
@@ -2233,12 +2233,12 @@ namespace Infragistics.WebUI.WebDataInput
 			[MethodImpl( MethodImplOptions.Synchronized )]
 			add
 			{
-				this.h += value;
+				this.invalidValueHandler += value;
 			}
 			[MethodImpl( MethodImplOptions.Synchronized )]
 			remove
 			{
-				this.h -= value;
+				this.invalidValueHandler -= value;
 			}
 		}
 		#endregion

@@ -1033,25 +1033,25 @@ namespace Infragistics.WebUI.WebDataInput
 				// the base Pair.Second, so it is moved back and cleared before the base class sees
 				// the Pair. Any other length means Second held only this control's state, so the
 				// base gets null there.
-				object val5 = ((System.Web.UI.Pair)savedState).Second;
-				if (val5 != null && val5 is object[]) 
+				object baseSecond = ((System.Web.UI.Pair)savedState).Second;
+				if (baseSecond != null && baseSecond is object[]) 
 				{
-					myState = (object[]) val5;
+					myState = (object[]) baseSecond;
 					if (myState.Length == 6) 
 					{
-						val5 = myState[5];
+						baseSecond = myState[5];
 						myState[5] = null;
 					} 
 					else 
-						val5 = null;
+						baseSecond = null;
 
-					((System.Web.UI.Pair)savedState).Second = val5;
+					((System.Web.UI.Pair)savedState).Second = baseSecond;
 				}
 
 				// The base is only called when it has something to load. A Pair whose First and
 				// restored Second are both null came from the "new Pair(null, myState)" branch of
 				// SaveViewState.
-				if (((System.Web.UI.Pair)savedState).First != null || val5 != null)
+				if (((System.Web.UI.Pair)savedState).First != null || baseSecond != null)
                     base.LoadViewState(savedState);
 			}
 			else
