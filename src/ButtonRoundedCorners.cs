@@ -106,7 +106,7 @@ namespace Infragistics.WebUI.WebDataInput
             }
         }
 
-        [DefaultValue(180), LocalizedDescription("LD_RoundedCorners_MaxWidth"), NotifyParentProperty(true)]
+        [DefaultValue(DefMaxWidth), LocalizedDescription("LD_RoundedCorners_MaxWidth"), NotifyParentProperty(true)]
         public int MaxWidth
         {
             get
@@ -120,7 +120,7 @@ namespace Infragistics.WebUI.WebDataInput
             }
         }
 
-        [DefaultValue(30), LocalizedDescription("LD_RoundedCorners_MaxHeight"), NotifyParentProperty(true)]
+        [DefaultValue(DefMaxHeight), LocalizedDescription("LD_RoundedCorners_MaxHeight"), NotifyParentProperty(true)]
         public int MaxHeight
         {
             get

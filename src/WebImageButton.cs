@@ -437,10 +437,10 @@ namespace Infragistics.WebUI.WebDataInput
 				s = Appearance.Style;
 			}
 			rd = 	RoundedCorners;
-			// A RenderingType of 0 means no rounding kind was chosen. Images are used only when no
+			// A RenderingType of Auto means no rounding kind was chosen. Images are used only when no
 			// back color, border width, inner border or disabled look is set. Otherwise the plain
 			// Windows 2000 look is applied, so the user's colors are kept.
-			if (rd.RenderingType == 0)
+			if (rd.RenderingType == ButtonRoundedCornersType.Auto)
 			{	noColors = s.BackColor.IsEmpty && s.BorderWidth.IsEmpty && Appearance.InnerBorder.IsEmpty() &&
 						(!ShouldSerializeDisabledAppearance() || 
 							((s2 = DisabledAppearance.Style).CssClass.Length == 0 &&
@@ -460,14 +460,14 @@ namespace Infragistics.WebUI.WebDataInput
 				// pixel size counts. For example, a 200px wide, 24px high control gives kind 1:
 				// MaxWidth becomes 400 and ImageUrl becomes ig_butXP1w.gif.
 				int kind = 0;
-				{	if (cs.Width.Type == UnitType.Pixel && cs.Width.Value > 180) kind |= 1;
+				{	if (cs.Width.Type == UnitType.Pixel && cs.Width.Value > ButtonRoundedCorners.DefMaxWidth) kind |= 1;
 					else if (!localized)
-					{	if (rd.MaxWidth>180 || (rd.MaxWidth==180 && Text.Length>25))
+					{	if (rd.MaxWidth>ButtonRoundedCorners.DefMaxWidth || (rd.MaxWidth==ButtonRoundedCorners.DefMaxWidth && Text.Length>25))
 							kind |= 1;
 					}
-					if (cs.Height.Type == UnitType.Pixel && cs.Height.Value > 30) kind |= 2;
+					if (cs.Height.Type == UnitType.Pixel && cs.Height.Value > ButtonRoundedCorners.DefMaxHeight) kind |= 2;
 					else if (!localized)
-					{	if (rd.MaxHeight>30 || (rd.MaxHeight==30 && 
+					{	if (rd.MaxHeight>ButtonRoundedCorners.DefMaxHeight || (rd.MaxHeight==ButtonRoundedCorners.DefMaxHeight && 
 								(Alignments.TextImage == ButtonTextImageAlign.ImageBelowText ||
 								Alignments.TextImage == ButtonTextImageAlign.ImageAboveText)))
 							kind |= 2;
@@ -595,7 +595,7 @@ namespace Infragistics.WebUI.WebDataInput
 			rd = 	RoundedCorners;
 			// Mac uses the same rule as XP. Images are used only when no custom colors are
 			// present, and otherwise the Windows 2000 look is applied.
-			if (rd.RenderingType == 0)
+			if (rd.RenderingType == ButtonRoundedCornersType.Auto)
 			{	Shared.Style	s2;
 				bool noColors = s.BackColor.IsEmpty && s.BorderWidth.IsEmpty && Appearance.InnerBorder.IsEmpty() &&
 						(!ShouldSerializeDisabledAppearance() || 

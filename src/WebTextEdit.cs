@@ -1608,7 +1608,7 @@ namespace Infragistics.WebUI.WebDataInput
 
 		internal string ImagePath(string img)
 		{
-			return ImagePath(img, 0, 2, false);
+			return ImagePath(img, 0, RenderUpLevel.Button, false);
 		}
 
 		internal string ImagePath(string img, int def, int but, bool enabled) 
