@@ -1109,9 +1109,8 @@ namespace Infragistics.WebUI.WebDataInput
 				// reduced by one on failure.
 				if ( dy > 28) //check to see if the day/month represents a valid date
 				{ 
-					// Day 29 is tried for February; this reuses the default pivot constant, which
-					// is 29.
-					if ( mon == 2) dy = DefYearToFillCentury; //february
+					// Day 29 is tried for February.
+					if ( mon == 2) dy = 29; //february
 					try
 					{
 						c = new System.DateTime( yr, mon, dy, CultureInfo.InvariantCulture.Calendar);
@@ -1122,7 +1121,7 @@ namespace Infragistics.WebUI.WebDataInput
 			{ 
 				// A typed Feb day above 29 is moved to March; other days too large for the month,
 				// typed or taken from today, advance the month by one rather than fail.
-				if ( mon == 2 && dy > DefYearToFillCentury ) mon = 3; //months
+				if ( mon == 2 && dy > 29 ) mon = 3; //months
 				switch(mon)
 				{ 
 					case 1: case 12:  //dates that dont change .. saves creating a IDateTimeFormat
