@@ -1275,9 +1275,9 @@ namespace Infragistics.WebUI.WebDataInput
 			wl();
 			indent();
 			iw("<table cellSpacing=\"0\" cellPadding=\"0\" style=\"font-family:arial;font-size:1px;line-height:0;cursor:");
-			Shared.Cursors dummy = owner.ButtonsAppearance.ButtonStyle.Cursor;
-			if (dummy == Shared.Cursors.NotSet) dummy = Shared.Cursors.Default;
-			w(!owner.Client.IsIE && dummy == Shared.Cursors.Hand ? "pointer" : dummy.ToString());
+			Shared.Cursors cursor = owner.ButtonsAppearance.ButtonStyle.Cursor;
+			if (cursor == Shared.Cursors.NotSet) cursor = Shared.Cursors.Default;
+			w(!owner.Client.IsIE && cursor == Shared.Cursors.Hand ? "pointer" : cursor.ToString());
 			w(";");
 			
 			if (owner.isBad) 

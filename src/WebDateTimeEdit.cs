@@ -1163,11 +1163,11 @@ namespace Infragistics.WebUI.WebDataInput
 			if (i >= v.Length ) return -1;   	
 			while ( !char.IsDigit(v[i]) )
 				if ( (++i) >= v.Length ) return -1; 	
-			int n = v[i] - 48;
+			int n = v[i] - '0';
 			while ((++i) < v.Length )
 			{
 				if ( !char.IsDigit(v[i]) ) break;
-				n = n * 10 + v[i] - 48;
+				n = n * 10 + v[i] - '0';
 			}
 			return n;
 		}
